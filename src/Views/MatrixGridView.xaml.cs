@@ -1,7 +1,6 @@
 using OptionsMatrix.DataStruct;
 using OptionsMatrix.ViewModels;
 using Puzzle.Interfaces.Infrastructure;
-using Puzzle.Predefine.Domains.Services.Order;
 using Puzzle.Predefine.Domains.Services.Quote;
 using Puzzle.Predefine.Helper;
 using Puzzle.Predefine.Models.Services.Quote;
@@ -150,8 +149,7 @@ namespace OptionsMatrix.Views
                     }
                 }
             }
-            catch (Exception e2)
-
+            catch (Exception)
             {
             }
             // Marked handled even when Tag is not a QuoteCell, so the TextBox never runs its own
@@ -189,7 +187,7 @@ namespace OptionsMatrix.Views
                     }
                 }
             }
-            catch (Exception e2)
+            catch (Exception)
             {
             }
             e.Handled = true;
@@ -216,7 +214,7 @@ namespace OptionsMatrix.Views
                     }
                 }
             }
-            catch (Exception e2)
+            catch (Exception)
             {
             }
         }
@@ -230,7 +228,7 @@ namespace OptionsMatrix.Views
             try
             {
                 var objControl = sender as Spinner;
-                if ((objControl.Tag as QuoteCell) is QuoteCell objSource)
+                if (objControl.Tag is QuoteCell objSource)
                 {
                     if (e.Direction == SpinDirection.Increase)
                     {
@@ -254,7 +252,7 @@ namespace OptionsMatrix.Views
                     }
                 }
             }
-            catch (Exception e2)
+            catch (Exception)
             {
             }
         }
@@ -315,7 +313,7 @@ namespace OptionsMatrix.Views
                     if (!string.IsNullOrEmpty(item.Symbol))
                     {
                         string quoteid = item.Symbol;
-                        if (OptionsMatrixViewModel.dict_acc_sim_position.ContainsKey(quoteid) && ((Position)OptionsMatrixViewModel.dict_acc_sim_position[quoteid]).Quantity != 0)
+                        if (OptionsMatrixViewModel.dict_acc_sim_position.ContainsKey(quoteid) && OptionsMatrixViewModel.dict_acc_sim_position[quoteid].Quantity != 0)
                         {
                             OptionsMatrixModule.OrderService.SetSimPosition(quoteid, 0, null);
                             OptionsMatrixModule.Logger.Debug(this, "[menuItem_clearCPSimQty_Click] " + string.Format("SetSimPosition symbol={0} qty={1}", quoteid, 0));
@@ -332,7 +330,7 @@ namespace OptionsMatrix.Views
         private void titleTextBlock_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             var control = sender as TextBlock;
-            if (control.Tag != null && control.Tag.ToString() == ((Object)"OptionsMatrix.DataStruct.ColumnValueSourceTypeEnum.Model".GetResource("虚拟仓")).ToString())
+            if (control.Tag != null && control.Tag.ToString() == "OptionsMatrix.DataStruct.ColumnValueSourceTypeEnum.Model".GetResource("虚拟仓"))
             {
                 control.ContextMenu.IsOpen = true;
             }
@@ -344,7 +342,7 @@ namespace OptionsMatrix.Views
         private void titleTextBlock_ContextMenuOpening(object sender, ContextMenuEventArgs e)
         {
             var control = sender as TextBlock;
-            if (control.Tag == null || control.Tag.ToString() != ((Object)"OptionsMatrix.DataStruct.ColumnValueSourceTypeEnum.Model".GetResource("虚拟仓")).ToString())
+            if (control.Tag == null || control.Tag.ToString() != "OptionsMatrix.DataStruct.ColumnValueSourceTypeEnum.Model".GetResource("虚拟仓"))
             {
                 control.ContextMenu.IsOpen = false;
                 e.Handled = true;
