@@ -34,12 +34,12 @@ namespace OptionsMatrix.Views
         {
             if (sender is FrameworkElement element)
             {
-                if (element.DataContext is QuoteEditCell qotationCell)
+                if (element.DataContext is QuoteEditCell quotationCell)
                 {
-                    if (qotationCell.ColumnValueSourceType == ColumnValueSourceTypeEnum.Model)
+                    if (quotationCell.ColumnValueSourceType == ColumnValueSourceTypeEnum.Model)
                     {
-                        if (qotationCell.IsEdit) return;
-                        qotationCell.IsEdit = true;
+                        if (quotationCell.IsEdit) return;
+                        quotationCell.IsEdit = true;
                     }
 
                     e.Handled = true;
@@ -62,9 +62,9 @@ namespace OptionsMatrix.Views
         {
             if (sender is FrameworkElement element)
             {
-                if (element.DataContext is QuoteEditCell qotationCell)
+                if (element.DataContext is QuoteEditCell quotationCell)
                 {
-                    qotationCell.IsEdit = false;
+                    quotationCell.IsEdit = false;
                 }
             }
         }
@@ -277,9 +277,9 @@ namespace OptionsMatrix.Views
         {
             if (sender is FrameworkElement element)
             {
-                if (element.DataContext is QuoteEditCell qotationCell)
+                if (element.DataContext is QuoteEditCell quotationCell)
                 {
-                    qotationCell.IsEdit = false;
+                    quotationCell.IsEdit = false;
                 }
             }
         }
@@ -358,9 +358,9 @@ namespace OptionsMatrix.Views
             {
                 if (sender is FrameworkElement element)
                 {
-                    if (element.DataContext is QuoteEditCell qotationCell)
+                    if (element.DataContext is QuoteEditCell quotationCell)
                     {
-                        qotationCell.IsEdit = false;
+                        quotationCell.IsEdit = false;
                     }
                 }
             }
