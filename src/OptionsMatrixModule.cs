@@ -45,8 +45,7 @@ namespace OptionsMatrix
 
 			// Volatility is initialized before the menu entry exists, so the window cannot be
 			// opened before this step completes.
-			var _GreeksService = containerProvider.Resolve<IGreeksService>();
-			_GreeksService.InitializeVolatility();
+			containerProvider.Resolve<IGreeksService>().InitializeVolatility();
 			var menuManagerFactory = containerProvider.Resolve<IMenuManagerFactory>();
 			var menuManager = menuManagerFactory.FetchMenuManager(menuManagerFactory.GetMainMenuName());
 			var controlName = "OptionsMatrixView";
