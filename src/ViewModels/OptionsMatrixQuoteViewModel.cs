@@ -5,6 +5,7 @@ using System.Threading;
 using OptionsMatrix.DataStruct;
 using OptionsMatrix.Interface;
 using Puzzle.Predefine.Domains;
+using Puzzle.Predefine.Domains.Services.Quote;
 
 namespace OptionsMatrix.ViewModels
 {
@@ -131,7 +132,7 @@ namespace OptionsMatrix.ViewModels
             UnderlyingItemsSource.InsertOrReplaceSymbolData(symbolInfoBase, strFutureSymbol);
         }
 
-        void QuoteService_OnGreeksData(string symbol, Puzzle.Predefine.Domains.Services.Quote.GreeksData greeksData)
+        void QuoteService_OnGreeksData(string symbol, GreeksData greeksData)
         {
             // The event carries figures for every symbol and every greeks type; only volatility
             // for the futures symbol set by AddUnderlying is kept. Before AddUnderlying, or after
@@ -157,10 +158,10 @@ namespace OptionsMatrix.ViewModels
             {
                 switch (optionSymbolInfo.CallPutType)
                 {
-                    case Puzzle.Predefine.Domains.Services.Quote.CallPutTypeEnum.Call:
+                    case CallPutTypeEnum.Call:
                         callItems.Add(optionSymbolInfo);
                         break;
-                    case Puzzle.Predefine.Domains.Services.Quote.CallPutTypeEnum.Put:
+                    case CallPutTypeEnum.Put:
                         putItems.Add(optionSymbolInfo);
                         break;
                 }

@@ -6,6 +6,7 @@ using Puzzle.Predefine.Helper;
 using Puzzle.Predefine.Models.Services.Quote;
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -269,7 +270,7 @@ namespace OptionsMatrix.Views
         /// </summary>
         private static bool IsTextAllowed_Int(string text)
         {
-            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("[^0-9-]+");
+            Regex regex = new Regex("[^0-9-]+");
             return !regex.IsMatch(text);
         }
 
@@ -308,7 +309,7 @@ namespace OptionsMatrix.Views
         {
             if (this.DataContext is MatrixGridViewModel objSource)
             {
-                foreach (Interface.IRow item in objSource.Rows)
+                foreach (IRow item in objSource.Rows)
                 {
                     if (!string.IsNullOrEmpty(item.Symbol))
                     {
