@@ -83,26 +83,26 @@ namespace OptionsMatrix.ViewModels
             AddDefaultOptionColumns(PutItemsSource, "Put");
         }
 
-        void AddDefaultUnderlyingColumns(IMatrixGrid optionMatrixQuoteModel)
+        void AddDefaultUnderlyingColumns(IMatrixGrid matrixGrid)
         {
             // Suffixes "01" to "05" pair each underlying column with the option column in the same
             // position, such as Last with MidPrice and STD with Delta, so they share one width.
-            optionMatrixQuoteModel.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.Last) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "01" });
-            optionMatrixQuoteModel.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.Impliedvolatility) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "02" });
-            optionMatrixQuoteModel.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.STD) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "03" });
-            optionMatrixQuoteModel.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.Model) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "04" });
-            optionMatrixQuoteModel.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.Position) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "05" });
+            matrixGrid.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.Last) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "01" });
+            matrixGrid.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.Impliedvolatility) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "02" });
+            matrixGrid.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.STD) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "03" });
+            matrixGrid.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.Model) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "04" });
+            matrixGrid.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.Position) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "05" });
         }
 
-        void AddDefaultOptionColumns(IMatrixGrid optionMatrixQuoteModel, string cp)
+        void AddDefaultOptionColumns(IMatrixGrid matrixGrid, string cp)
         {
-            optionMatrixQuoteModel.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.MidPrice) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "01", CP = cp });
-            optionMatrixQuoteModel.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.Impliedvolatility) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "02", CP = cp });
+            matrixGrid.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.MidPrice) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "01", CP = cp });
+            matrixGrid.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.Impliedvolatility) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "02", CP = cp });
             // Delta is the only column that takes the parent view model, unlike the DefaultColumn
             // entries around it.
-            optionMatrixQuoteModel.Columns.Add(new ValueSourceChangeColumn(ColumnValueSourceTypeEnum.Delta, optionsMatrixViewModel) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "03", CP = cp });
-            optionMatrixQuoteModel.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.Model) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "04", CP = cp });
-            optionMatrixQuoteModel.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.Position) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "05", CP = cp });
+            matrixGrid.Columns.Add(new ValueSourceChangeColumn(ColumnValueSourceTypeEnum.Delta, optionsMatrixViewModel) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "03", CP = cp });
+            matrixGrid.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.Model) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "04", CP = cp });
+            matrixGrid.Columns.Add(new DefaultColumn(ColumnValueSourceTypeEnum.Position) { ColumnSharedSizeGroup = ColumnSharedSizeGroup + "05", CP = cp });
         }
 
         #region Functions
