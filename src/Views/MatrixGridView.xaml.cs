@@ -2,7 +2,6 @@ using OptionsMatrix.DataStruct;
 using OptionsMatrix.ViewModels;
 using Puzzle.Interfaces.Infrastructure;
 using Puzzle.Predefine.Domains.Services.Quote;
-using Puzzle.Predefine.Helper;
 using Puzzle.Predefine.Models.Services.Quote;
 using System;
 using System.Collections.Generic;
@@ -331,7 +330,7 @@ namespace OptionsMatrix.Views
         private void titleTextBlock_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             var control = sender as TextBlock;
-            if (control.Tag != null && control.Tag.ToString() == "OptionsMatrix.DataStruct.ColumnValueSourceTypeEnum.Model".GetResource("虚拟仓"))
+            if (control.Tag != null && control.Tag.ToString() == ColumnValueSourceTypeEnum.Model.GetText())
             {
                 control.ContextMenu.IsOpen = true;
             }
@@ -343,7 +342,7 @@ namespace OptionsMatrix.Views
         private void titleTextBlock_ContextMenuOpening(object sender, ContextMenuEventArgs e)
         {
             var control = sender as TextBlock;
-            if (control.Tag == null || control.Tag.ToString() != "OptionsMatrix.DataStruct.ColumnValueSourceTypeEnum.Model".GetResource("虚拟仓"))
+            if (control.Tag == null || control.Tag.ToString() != ColumnValueSourceTypeEnum.Model.GetText())
             {
                 control.ContextMenu.IsOpen = false;
                 e.Handled = true;
